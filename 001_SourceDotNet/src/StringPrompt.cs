@@ -1,0 +1,38 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace Configurator
+{
+    public partial class StringPrompt : Form
+    {
+        Control _ctrl;
+        public StringPrompt( Control ctrl )
+        {
+            _ctrl = ctrl;
+            InitializeComponent();
+        }
+
+        private void Accept_Click(object sender, EventArgs e)
+        {
+            this.DialogResult = DialogResult.OK;
+            this.Close();
+        }
+
+        private void Cancel_Click(object sender, EventArgs e)
+        {
+            this.DialogResult = DialogResult.Cancel;
+            this.Close();
+        }
+        protected override void OnLoad(EventArgs e)
+        {
+            base.OnLoad(e);
+            this.Location = _ctrl.PointToScreen(new System.Drawing.Point(0, 0));
+        }
+        protected override void OnShown(EventArgs e)
+        {
+            base.OnShown(e);
+            this.Value.Focus();
+        }
+    }
+}
