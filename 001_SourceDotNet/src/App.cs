@@ -35,7 +35,7 @@ namespace Configurator
             string path = Path.GetDirectoryName(_filename);
             if (path != string.Empty)
             {
-                path = path + '\\';
+                path = path + Path.DirectorySeparatorChar;
             }
             _regFilename = path + Path.GetFileNameWithoutExtension(_filename) + ".reg";
 
@@ -100,6 +100,7 @@ namespace Configurator
 
             parameters.ReferencedAssemblies.Add("System.dll");
             parameters.ReferencedAssemblies.Add("System.Windows.Forms.dll");
+            parameters.ReferencedAssemblies.Add("System.Drawing.dll");
             string thisExe = GetType().Module.FullyQualifiedName;
             // Set a reference to the current executable
             parameters.ReferencedAssemblies.Add(thisExe);

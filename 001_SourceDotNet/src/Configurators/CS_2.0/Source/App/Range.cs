@@ -1,0 +1,8 @@
+namespace Configurator
+{
+    public class Range
+    {
+        public int Min;
+        public int Max;
+    }
+}
