@@ -23,7 +23,7 @@ namespace PkgBuilder
 		[STAThread]
 		static void Main()
 		{
-            ConfiguratorEXE = Application.StartupPath + @"\Configurator.exe";
+            ConfiguratorEXE = Path.Combine(Application.StartupPath, "Configurator.exe");
 
 			Application.EnableVisualStyles();
 			Application.SetCompatibleTextRenderingDefault(false);

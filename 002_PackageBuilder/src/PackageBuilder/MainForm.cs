@@ -187,7 +187,7 @@ namespace PkgBuilder
 					fi.Delete();
 				}
 
-				string ava = destFolder.Text.TrimEnd('\\') + @"\" + _pkg.Name + @"." + _pkg.TELDEVOVersion + @".ava";
+				string ava = Path.Combine(destFolder.Text.TrimEnd('\\'), _pkg.Name + @"." + _pkg.TELDEVOVersion + @".ava");
 				ZipFolder(App.TempFolder.FullName, ava);
 				
 				ResultsForm form = new ResultsForm();
@@ -438,7 +438,7 @@ namespace PkgBuilder
 	                }
 
 	                // Now that we know the DDF name look for a corresponding REG file
-	                string reg = gnum + @"\" + Path.GetFileNameWithoutExtension(_pkg.SelectedDDF.FileName) + ".reg";
+	                string reg = Path.Combine(gnum, Path.GetFileNameWithoutExtension(_pkg.SelectedDDF.FileName) + ".reg");
 	                if (File.Exists(reg))
 	                {
 	                    _regFile = reg;

@@ -13,7 +13,7 @@ namespace PkgBuilder
     {
         public FileSpec(string src)
         {
-            Source = src.Replace('/', '\\').Trim('\\');
+            Source = src.Replace('\\', '/').Replace('/', System.IO.Path.DirectorySeparatorChar);
             _name = System.IO.Path.GetFileName(Source);
         }
 

@@ -6,7 +6,7 @@ using System.Windows.Forms;
 namespace PkgBuilder
 {
 	[Flags]
-		public enum Attr {None=0, ReadOnly=1, Permanent=2, NoCopy=4, CopyOnce=8};
+		public enum Attr {None=0, ReadOnly=1, Permanent=2, NoCopy=4, CopyOnce=8, Raw=CopyOnce};
 
 	[Flags]
 		public enum Action {None=0, Warmboot=1, Coldboot=2, Reflash=4, MX8Update=8, ScannerReset=16, MX7TUpdate=32};

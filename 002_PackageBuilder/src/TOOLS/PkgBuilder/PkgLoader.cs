@@ -31,6 +31,7 @@ namespace PkgBuilder
 
 			parameters.ReferencedAssemblies.Add("System.dll");
 			parameters.ReferencedAssemblies.Add("System.Windows.Forms.dll");
+			parameters.ReferencedAssemblies.Add("System.Drawing.dll");
 			string name = this.GetType().Module.FullyQualifiedName;
 			parameters.ReferencedAssemblies.Add(name);
 
