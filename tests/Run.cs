@@ -1,6 +1,6 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
@@ -43,7 +43,7 @@ static class Run
             {
                 Configurator.App.Mainform.SelectedDDF.Dirty = false;
             }
-            foreach (Form form in new List<Form>(EnumerateForms()))
+            foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
             {
                 form.Close();
             }
@@ -53,14 +53,6 @@ static class Run
         if (error != null)
         {
             throw error;
-        }
-    }
-
-    static IEnumerable<Form> EnumerateForms()
-    {
-        foreach (Form form in Application.OpenForms)
-        {
-            yield return form;
         }
     }
 
