@@ -61,6 +61,15 @@ public class ConfiguratorTests
     {
         Label(""Barcodes"");
     }
+    enumKey = NewEnumKey();
+    enumKey.RegName = ""Volume"";
+    enumKey.AddStrings(mode, ""=Quiet"", ""Mute"");
+    enumKey.AddStrings(""Soft,Loud"");
+    enumKey = NewEnumKey();
+    enumKey.RegName = ""Server"";
+    enumKey.Editable = true;
+    enumKey.AddStrings(""alpha,beta"");
+    enumKey.DefaultValue = ""alpha"";
     EndBranch();
 }
 ";
@@ -130,7 +139,7 @@ public class ConfiguratorTests
     {
         App.Init();
         string path = Run.Write("Bad.ddf", "public override void Initialize() { BeginBranch(\"x\") }");
-        Assert.ThrowsAny<Exception>(() => new DDFLoader(path, false));
+        Assert.Throws<ApplicationException>(() => new DDFLoader(path, false));
         Assert.Contains("error CS1002", App.Log.Controls[0].Text);
     }
 
@@ -213,6 +222,8 @@ public class ConfiguratorTests
         BranchNode scanner = Branch(Open(Run.Write("Test.ddf", Ddf)), "Scanner");
         ComboBox beep = (ComboBox)scanner.Keys[2].Editor;
         Assert.Equal(new object[] { "Low", "High" }, beep.Items.Cast<object>().ToArray());
+        // A list with no condition is shown while no other list's condition is true.
+        Assert.Equal(new object[] { "Soft", "Loud" }, ((ComboBox)scanner.Keys[5].Editor).Items.Cast<object>().ToArray());
 
         scanner.Keys[1].CurrentValue = "Quiet";
         Assert.Equal(new object[] { "Off" }, beep.Items.Cast<object>().ToArray());
@@ -317,6 +328,7 @@ public class ConfiguratorTests
         scanner.Keys[1].CurrentValue = "Fast";
         scanner.Keys[3].CurrentValue = "a long password of thirty-one.";
         scanner.Keys[4].CurrentValue = "C:\\dir \"quoted\"";
+        scanner.Keys[6].CurrentValue = "gamma";
         ddf.Root.SelectAll(false);
         network.Keys[1].Included = false;
 
@@ -337,6 +349,8 @@ public class ConfiguratorTests
         Assert.Equal("a long password of thirty-one.", scanner.Keys[3].CurrentValue);
         Assert.Equal("C:\\dir \"quoted\"", scanner.Keys[4].CurrentValue);
         Assert.True(scanner.Keys[4].Included);
+        Assert.Equal("gamma", scanner.Keys[6].Editor.Text);
+        Assert.Equal("gamma", scanner.Keys[6].CurrentValue);
         Assert.False(read.Dirty);
     }
 

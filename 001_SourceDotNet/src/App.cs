@@ -44,6 +44,10 @@ namespace Configurator
             App.Log.Normal("Loading DDF file...");
             // Compile the DDF and construct it.
             _ddf = Load(filename);
+            if (_ddf == null)
+            {
+                App.Log.Throw("The DDF file " + _filename + " has errors; see the log (/showlog).");
+            }
             _ddf.Name = Path.GetFileNameWithoutExtension(_filename);
             _ddf.RegFileName = _regFilename;
             _ddf.ScanToConfigEnabled = scanToConfig;

@@ -117,7 +117,7 @@ namespace Configurator
 			foreach (Enumeration enu in _enums)
 			{
 				if (enu.Condition == null)
-					return 0;
+					return select;
 				if (enu.Condition.IsTrue() == true)
 					return select;
 				select++;
@@ -266,7 +266,7 @@ namespace Configurator
 			{
 				if (Editable)
 				{
-					_combobox.SelectedItem = strValue;
+					CurrentValue = strValue;
 				}
 				else
 				{
