@@ -113,9 +113,12 @@ public class PackageBuilderTests
     [Fact]
     public void RawFilesOfAnMx9PackageAreListedInItsFilesFolder()
     {
-        string ppf = Mx9().GeneratePPF(false);
+        PkgFile pkg = Mx9();
+        pkg.AddFile("boot.bin").Destination = "c";
+        string ppf = pkg.GeneratePPF(false);
         Assert.Contains(@"file.3.name=C;raw.bin;System\\RMU\\Pkgs\\MX9\\Files\\Data\\", ppf);
         Assert.Contains(@"file.4.name=C;app.exe;Apps\\", ppf);
+        Assert.Contains(@"file.5.name=C;boot.bin;\\", ppf);
     }
 
     [Fact]

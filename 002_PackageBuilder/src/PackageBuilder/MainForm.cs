@@ -495,49 +495,54 @@ namespace PkgBuilder
 	    public void ZipFolder ( string folder, string zipFile)
 	    {
 	        // Create the ZipSpec from the list of files in the FileList
-	        ZipOutputStream zipstream = new ZipOutputStream(File.Create(zipFile));
-	        zipstream.SetLevel(5);
-
-	        int baseLength = folder.Length;
-	        if (folder[folder.Length - 1] != '\\')
+	        using (ZipOutputStream zipstream = new ZipOutputStream(File.Create(zipFile)))
 	        {
-	            baseLength++;
-	        }
+	            zipstream.SetLevel(5);
 
-	        StringCollection fileList = new StringCollection();
-	        FindFiles(fileList, folder);
-
-	        byte[] buffer = new byte[1024 * 1024];
-
-	        foreach(string file in fileList)
-	        {
-
-	            FileStream fs = File.OpenRead(file);
-
-	            string entryName = file.Substring(baseLength).Replace("\\", "/");
-	            ZipEntry entry = new ZipEntry(entryName);
-	            System.IO.FileInfo fileInfo = new FileInfo(file);
-	            entry.DateTime = fileInfo.LastWriteTime;
-
-	            zipstream.PutNextEntry(entry);
-
-	            while (true)
+	            int baseLength = folder.Length;
+	            if (folder[folder.Length - 1] != '\\')
 	            {
-	                int sourceBytes = fs.Read(buffer, 0, buffer.Length);
-	                if (sourceBytes <= 0)
-	                {
-	                    break;
-	                }
-
-	                zipstream.Write(buffer, 0, sourceBytes);
+	                baseLength++;
 	            }
 
-	            fs.Close();
+	            StringCollection fileList = new StringCollection();
+	            FindFiles(fileList, folder);
+
+	            byte[] buffer = new byte[1024 * 1024];
+
+	            foreach(string file in fileList)
+	            {
+
+	                using (FileStream fs = File.OpenRead(file))
+	                {
+
+	                    string entryName = file.Substring(baseLength).Replace("\\", "/");
+	                    ZipEntry entry = new ZipEntry(entryName);
+	                    System.IO.FileInfo fileInfo = new FileInfo(file);
+	                    entry.DateTime = fileInfo.LastWriteTime;
+
+	                    zipstream.PutNextEntry(entry);
+
+	                    while (true)
+	                    {
+	                        int sourceBytes = fs.Read(buffer, 0, buffer.Length);
+	                        if (sourceBytes <= 0)
+	                        {
+	                            break;
+	                        }
+
+	                        zipstream.Write(buffer, 0, sourceBytes);
+	                    }
+
+	                    fs.Close();
+	                }
+
+	            }
+
+	            zipstream.Finish();
+	            zipstream.Close();
 
 	        }
-
-	        zipstream.Finish();
-	        zipstream.Close();
 
 	    }
 

@@ -44,8 +44,8 @@ namespace PkgBuilder
             {
                 
                 _dest = value.Replace('/', '\\').Trim('\\');
-               _drive = _dest.Substring(0, _dest.IndexOf('\\')).ToUpper();
-                _path = _dest.Substring(_drive.Length + 1);
+               _drive = _dest.Split('\\')[0].ToUpper();
+                _path = (_drive.Length < _dest.Length) ? _dest.Substring(_drive.Length + 1) : string.Empty;
             }
         }
 
