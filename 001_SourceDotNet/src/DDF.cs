@@ -284,7 +284,7 @@ namespace Configurator
                 List<Key> checkedKeys = new List<Key>();
                 _root.GetCheckedKeys(checkedKeys);
 
-                string val = string.Empty;
+                string reason = string.Empty;
 
                 while (checkedKeys.Count != 0)
                 {
@@ -297,9 +297,9 @@ namespace Configurator
                     {
                         if (key.Persistant && key.Section == _currentSection)
                         {
-                            if (!key.IsValid( ref val ))
+                            if (!key.IsValid( ref reason ))
                             {
-                                MessageBox.Show(val, "Validation Failed");
+                                MessageBox.Show(reason, "Validation Failed");
                                 return false;
                             }
 
@@ -312,16 +312,16 @@ namespace Configurator
                                 regContents += valSplit[0] + ':';
 
                                 // ENCRYPTED VALUE
-                                string _encryptedValue = string.Empty;
+                                string encryptedValue = string.Empty;
                                 for (int i = 0; i < keyParts.Length; i++)
                                 {
                                     if ((i % 25) == 0)
                                     {
-                                        _encryptedValue += '\\' + Environment.NewLine + "      ";
+                                        encryptedValue += '\\' + Environment.NewLine + "      ";
                                     }
-                                    _encryptedValue += keyParts[i] + ',';
+                                    encryptedValue += keyParts[i] + ',';
                                 }
-                                regContents += _encryptedValue.TrimEnd(',') + Environment.NewLine;
+                                regContents += encryptedValue.TrimEnd(',') + Environment.NewLine;
                             }
                             else
                             {

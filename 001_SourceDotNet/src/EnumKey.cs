@@ -255,8 +255,6 @@ namespace Configurator
 			if (_currentEnum == -1)
 				return;
 
-			Enumeration enu = _enums[_currentEnum];
-
 			// Just look for text in the combobox list
 			if (_combobox.FindStringExact(strValue) >= 0)
 			{

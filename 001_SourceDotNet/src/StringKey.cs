@@ -48,7 +48,7 @@ namespace Configurator
             }
         }
 
-        public new int MaxLength
+        public int MaxLength
         {
             get { return _textbox.MaxLength; }
             set
