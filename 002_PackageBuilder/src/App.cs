@@ -40,7 +40,7 @@ namespace PkgBuilder
 		        TempGRP = TempPRF.CreateSubdirectory("TempInstall.GRP");
 
 		        Mainform = new MainForm();
-                Mainform.Text += " (1Cj)";
+                Mainform.Text += " (" + Configurator.App.TeldevoVersion + ")";
 		        Application.Run(Mainform);
 		    }
 

@@ -117,9 +117,7 @@ namespace PkgBuilder
                         string strRegFile;
                         strRegFile = "REGEDIT4" + Environment.NewLine;
 
-                        DateTime d = DateTime.Now;
-                        DateTime ud = d.ToUniversalTime();
-                        long ts = ud.Ticks;
+                        long ts = DateTime.Now.ToUniversalTime().Ticks;
 
                         strRegFile += @"[TimeStamp]" + Environment.NewLine;
                         strRegFile += @"""TimeStamp""=""" + ts + @"""" + Environment.NewLine;
@@ -174,7 +172,7 @@ namespace PkgBuilder
 
 				File.WriteAllText(RootFolder.FullName + @"\" + _pkg.Name + @".PPF", ppf);
 
-                string dat = _pkg.GenerateDAT(includeConfigurationOnly.Checked); ;
+                string dat = _pkg.GenerateDAT(includeConfigurationOnly.Checked);
                 File.WriteAllText(RmuPkgFolder.FullName + @"\" + "pkg.dat", dat);
 
                 string ini = _pkg.GenerateINI();
@@ -404,8 +402,7 @@ namespace PkgBuilder
 	        _tempDDF       = string.Empty;
 	        _tempREG       = string.Empty;
 
-	        string path  = this.gNumber.Text;
-	        string gnum = path.TrimEnd('\\');
+	        string gnum = gNumber.Text.TrimEnd('\\');
 
 	        Cursor.Current = Cursors.WaitCursor;
 

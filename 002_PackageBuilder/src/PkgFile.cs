@@ -215,7 +215,7 @@ namespace PkgBuilder
 			{
 				for (int j = 0; j < Files.Count; j++)
 				{
-					FileSpec f = (FileSpec)Files[j];
+					FileSpec f = Files[j];
 				
 					string name;
 					if(Name != "MX9" || (Name == "MX9" & (f.Attributes & Attr.CopyOnce) > 0 ))
@@ -248,7 +248,7 @@ namespace PkgBuilder
 
 		public string GenerateDAT(bool useConfigurationOnly)
 		{
-			long filelength = 0;
+			long timeStamp = 0;
 			int numFiles = 0;
 			string str = string.Empty;
 			str += "\n[Info]\n";
@@ -271,9 +271,8 @@ namespace PkgBuilder
 				numFiles = Files.Count;
 				for (int i = 0; i < numFiles; i++)
 				{
-					FileSpec f = (FileSpec)Files[i];
-					DateTime sourceLastWriteTimeUtc = System.IO.File.GetLastWriteTimeUtc(f.Source);
-					filelength = sourceLastWriteTimeUtc.Ticks;
+					FileSpec f = Files[i];
+					timeStamp = System.IO.File.GetLastWriteTimeUtc(f.Source).Ticks;
 					string index = "File." + i.ToString();
 					str += index + ".Name=" + f.Path + '\\' + f.Name + '\n';
 
@@ -289,14 +288,14 @@ namespace PkgBuilder
 					if (f.DependsOn != string.Empty)
 						for (int k = 0; k < i; k++)
 						{
-							if (((FileSpec)Files[k]).Name == f.DependsOn)
+							if (Files[k].Name == f.DependsOn)
 							{
-								str += index + ".DependsOn=" + ((FileSpec)Files[k]).Path + '\\' + ((FileSpec)Files[k]).Name + '\n';
+								str += index + ".DependsOn=" + Files[k].Path + '\\' + Files[k].Name + '\n';
 								break;
 							}
 						}
 					
-					str += index + ".TimeStamp=" + filelength.ToString() + '\n';
+					str += index + ".TimeStamp=" + timeStamp.ToString() + '\n';
 				}
 			}
 			str += "Count=dword:" + numFiles.ToString("x8") + '\n';
@@ -310,7 +309,7 @@ namespace PkgBuilder
 			str += Environment.NewLine;
 			for (int i = 0; i < Files.Count; i++)
 			{
-				FileSpec f = (FileSpec)Files[i]; 
+				FileSpec f = Files[i]; 
 				str += "[ATTRIB]" + Environment.NewLine;
 				if((f.Attributes & Attr.ReadOnly) > 0 && Name != "MX9" )
 					str += "Read = \\" + f.Path + "\\" + f.Name + Environment.NewLine; 

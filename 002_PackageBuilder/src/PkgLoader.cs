@@ -50,7 +50,7 @@ namespace PkgBuilder
 	{
 		public Pkg(string fn) : base(fn) {}
 #line 1 ""$FILE_NAME$""
-$DDF_BODY$
+$PKG_BODY$
 
 
 	}
@@ -61,12 +61,12 @@ $DDF_BODY$
 		internal PkgFile Load(string filename)
 		{
 			string src = _src;
-			string ddf = File.ReadAllText(filename);
+			string body = File.ReadAllText(filename);
 			
-			// Tab over DDF Here
-			ddf = "		" + ddf.Replace("\n", "\n		");
+			// Tab over the pkg body
+			body = "		" + body.Replace("\n", "\n		");
 			src = src.Replace("$FILE_NAME$", Path.GetFileName(filename));
-			src = src.Replace("$DDF_BODY$", ddf);
+			src = src.Replace("$PKG_BODY$", body);
 
 			results = provider.CompileAssemblyFromSource(parameters, src);
 			if (results.Errors.HasErrors)
@@ -80,12 +80,11 @@ $DDF_BODY$
 			}
 
 			Type type = results.CompiledAssembly.GetType("PkgBuilder.Pkg");
-			Type t = type;
-			int flags = (int)(BindingFlags.CreateInstance | BindingFlags.Instance |
-			    BindingFlags.Public);
+			BindingFlags flags = BindingFlags.CreateInstance | BindingFlags.Instance |
+			    BindingFlags.Public;
 			Object[] args = new Object[] { Path.GetFileNameWithoutExtension(filename) };
 
-			Object res = t.InvokeMember(null, (BindingFlags)flags, null, null, args);
+			Object res = type.InvokeMember(null, flags, null, null, args);
 			return (PkgFile)res;
 		}
 	}
